@@ -19,6 +19,12 @@ namespace Calvitia
         public static sbyte Werkzeug; //0==free.drawn(pen); 1==drawn(bucket); 2==frame; 3==line; 4==eyedropper
         public static sbyte Tageszeit; //00==Tag. 01==Nacht. 10==Morgen. 11==Abend.
 
+        public calvitia()
+        {
+            Zoom = 8; //fixed; OnMouseMove's +4 slack needs at least 4
+            Select = new int[2]; //[0] left button, [1] right button
+        }
+
         public void Speichern(BinaryWriter BW1)
         {
             // Writes one raw word per cell with no run-length coding; Laden still reads this, as
@@ -395,7 +401,7 @@ namespace Calvitia
                             {
                                 for (x = Math.Min(Convert.ToInt32((SP.X - 4)), 0); x <= Start.X; x += Zoom)
                                 {
-                                    for (j = Start.Y; j <= Math.Min(Convert.ToInt32((SP.Y + 4)), Convert.ToInt32((ColField[0].Length - 1) * Zoom)); j += 2 * Zoom)
+                                    for (j = Start.Y; j <= Math.Min(Convert.ToInt32((SP.Y + 4)), Convert.ToInt32((ColField[0].Length - 1) * Zoom)); j += Zoom)
                                     {
                                         Repaint((uint)(x / Zoom), (uint)(j / Zoom));
                                     }
@@ -440,6 +446,18 @@ namespace Calvitia
             // because zeichnePX draws through EV.
             EV = new PaintEventArgs(this.CreateGraphics(), (Rectangle)(V3));
             zeichnePX(i, j);
+        }
+
+        void zeichnePX(uint i, uint j)
+        {
+            // Cell (i, j) less the scroll offset, with its grid line; the empty value is drawn in
+            // BackColor.
+            int x = (int)i * Zoom - HorizontalScroll.Value;
+            int y = (int)j * Zoom - VerticalScroll.Value;
+            Color Farbe = ColField[i][j] == unchecked((int)0x80000001) ? BackColor : ColorFromInt(ColField[i][j]);
+            using (SolidBrush Pinsel = new SolidBrush(Farbe))
+                EV.Graphics.FillRectangle(Pinsel, x + 1, y + 1, Zoom - 1, Zoom - 1);
+            EV.Graphics.DrawRectangle(Pens.Gray, x, y, Zoom, Zoom);
         }
 
         protected override void OnPaint(PaintEventArgs e)
