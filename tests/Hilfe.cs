@@ -19,6 +19,12 @@ namespace Calvitia.Tests
             OnMouseUp(new MouseEventArgs(Taste, 1, bisX * 8 + 3, bisY * 8 + 3, 0));
         }
 
+        // A press at pixel (X, Y) of the view.
+        public void Druecke(MouseButtons Taste, int X, int Y)
+        {
+            OnMouseDown(new MouseEventArgs(Taste, 1, X, Y, 0));
+        }
+
         // The cells in row order, read through Speichern.
         public static int[] Zellen(calvitia K)
         {

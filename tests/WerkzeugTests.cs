@@ -22,6 +22,25 @@ namespace Calvitia.Tests
             Assert.Equal(new[] { 7, L, L, L, L, 9 }, Karte.Zellen(K));
         }
 
+        [Fact]
+        public void Stift_GescrolltBisZumEnde_LetzterPixelBleibtAusserhalb()
+        {
+            using (Form F = new Form())
+            {
+                Karte K = new Karte();
+                K.Init(64, 48);
+                K.Size = new Size(100, 100);
+                F.Controls.Add(K);
+                F.Show();
+                Application.DoEvents(); //OnPaint sets the scroll range
+                K.AutoScrollPosition = new Point(1000, 1000);
+                calvitia.Select[0] = 7;
+                K.Druecke(MouseButtons.Left, 64 * 8 - K.HorizontalScroll.Value, 3);
+                K.Druecke(MouseButtons.Left, 3, 48 * 8 - K.VerticalScroll.Value);
+                Assert.Equal(Enumerable.Repeat(L, 64 * 48), Karte.Zellen(K));
+            }
+        }
+
         [Theory]
         [InlineData(1, 1, 3, 2)]
         [InlineData(1, 2, 3, 1)]

@@ -197,15 +197,14 @@ namespace Calvitia
         {
             Point B;
 
-            // The click is tested against the grid size in screen pixels before the scroll offset
-            // is added, so this bound is only exact when the view is not scrolled.
+            // The click plus the scroll offset is tested against the grid size in pixels.
             int i = ColField.Length;
             int j1 = Zoom * i;
-            if (e.X < j1)
+            if (e.X + HorizontalScroll.Value < j1)
             {
                 int j = ColField[0].Length;
                 int j2 = Zoom * j;
-                if (e.Y < j2)
+                if (e.Y + VerticalScroll.Value < j2)
                 {
                     int y = e.Y + VerticalScroll.Value;
                     int x = e.X + HorizontalScroll.Value;
@@ -364,6 +363,7 @@ namespace Calvitia
 
                         EV = new PaintEventArgs(this.CreateGraphics(),
                             (Rectangle)(V3));
+                        Pen Stift = new Pen(Color.FromArgb(50, 50, 50));
 
                         if (Start.X < SP.X)
                         {
@@ -381,7 +381,7 @@ namespace Calvitia
                                 }
                                 // The outline is drawn straight onto the control's Graphics and is
                                 // not saved, so the next Refresh removes it.
-                                EV.Graphics.DrawRectangle(new Pen(Color.FromArgb(50, 50, 50)), Start.X, Start.Y, SP.X - Start.X - 1, SP.Y - Start.Y - 1);
+                                EV.Graphics.DrawRectangle(Stift, Start.X, Start.Y, SP.X - Start.X - 1, SP.Y - Start.Y - 1);
                             }
                             else
                             {
@@ -392,7 +392,7 @@ namespace Calvitia
                                         Repaint((uint)(Count / Zoom), (uint)(y / Zoom));
                                     }
                                 }
-                                EV.Graphics.DrawRectangle(new Pen(Color.FromArgb(50, 50, 50)), Start.X, SP.Y - Zoom, SP.X - Start.X - 1, 2 * Zoom - SP.Y + Start.Y - 1);
+                                EV.Graphics.DrawRectangle(Stift, Start.X, SP.Y - Zoom, SP.X - Start.X - 1, 2 * Zoom - SP.Y + Start.Y - 1);
                             }
                         }
                         else
@@ -406,7 +406,7 @@ namespace Calvitia
                                         Repaint((uint)(x / Zoom), (uint)(j / Zoom));
                                     }
                                 }
-                                EV.Graphics.DrawRectangle(new Pen(Color.FromArgb(50, 50, 50)), SP.X - Zoom, Start.Y, Zoom - SP.X + Start.X - 1, SP.Y - Start.Y - 1);
+                                EV.Graphics.DrawRectangle(Stift, SP.X - Zoom, Start.Y, 2 * Zoom - SP.X + Start.X - 1, SP.Y - Start.Y - 1);
                             }
                             else
                             {
@@ -417,9 +417,11 @@ namespace Calvitia
                                         Repaint((uint)(x1 / Zoom), (uint)(y2 / Zoom));
                                     }
                                 }
-                                EV.Graphics.DrawRectangle(new Pen(Color.FromArgb(50, 50, 50)), SP.X - Zoom, SP.Y - Zoom, 2 * Zoom - SP.X + Start.X - 1, (2 * Zoom) - SP.Y + Start.Y - 1);
+                                EV.Graphics.DrawRectangle(Stift, SP.X - Zoom, SP.Y - Zoom, 2 * Zoom - SP.X + Start.X - 1, (2 * Zoom) - SP.Y + Start.Y - 1);
                             }
                         }
+                        Stift.Dispose();
+                        EV.Graphics.Dispose();
                     }
                 }
             }
@@ -442,10 +444,15 @@ namespace Calvitia
             V2 = this.Location;
             V3 = new Rectangle(V2, V1);
 
-            // Drawing outside OnPaint uses a new Graphics from CreateGraphics, stored in EV
-            // because zeichnePX draws through EV.
-            EV = new PaintEventArgs(this.CreateGraphics(), (Rectangle)(V3));
-            zeichnePX(i, j);
+            // Drawing outside OnPaint uses a new Graphics from CreateGraphics, set in EV for the
+            // call because zeichnePX draws through EV, then disposed; the caller's EV comes back.
+            PaintEventArgs Alt = EV;
+            using (Graphics G = this.CreateGraphics())
+            {
+                EV = new PaintEventArgs(G, (Rectangle)(V3));
+                zeichnePX(i, j);
+            }
+            EV = Alt;
         }
 
         void zeichnePX(uint i, uint j)
