@@ -346,23 +346,13 @@ namespace Calvitia
                     if (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left)
                     {
                         Point SP;
-                        int CurHelper;
-                        Size V1;
-                        Point V2;
-                        ValueType V3;
 
                         // The +1 puts SP at the bottom-right pixel corner of the cell under the
                         // cursor, so the preview covers that cell.
-                        CurHelper = Cur.Y / Zoom + 1;
-                        int CurHelper2 = Cur.X / Zoom + 1;
-                        SP = new Point(Zoom * CurHelper2, Zoom * CurHelper);
-
-                        V1 = this.Size;
-                        V2 = this.Location;
-                        V3 = new Rectangle(V2, V1);
+                        SP = new Point(Zoom * (Cur.X / Zoom + 1), Zoom * (Cur.Y / Zoom + 1));
 
                         EV = new PaintEventArgs(this.CreateGraphics(),
-                            (Rectangle)(V3));
+                            new Rectangle(this.Location, this.Size));
                         Pen Stift = new Pen(Color.FromArgb(50, 50, 50));
 
                         if (Start.X < SP.X)
@@ -372,9 +362,9 @@ namespace Calvitia
                                 // Cells from the previous preview are repainted first to wipe the
                                 // old outline; the +4 slack and the clamp to the last cell keep
                                 // indices inside the grid.
-                                for (Count = Start.X; Count <= Math.Min(Convert.ToInt32((SP.X + 4)), Convert.ToInt32((ColField.Length - 1) * Zoom)); Count += Zoom)
+                                for (Count = Start.X; Count <= Math.Min(SP.X + 4, (ColField.Length - 1) * Zoom); Count += Zoom)
                                 {
-                                    for (j = Start.Y; j <= Math.Min(Convert.ToInt32((SP.Y + 4)), Convert.ToInt32((ColField[0].Length - 1) * Zoom)); j += Zoom)
+                                    for (j = Start.Y; j <= Math.Min(SP.Y + 4, (ColField[0].Length - 1) * Zoom); j += Zoom)
                                     {
                                         Repaint((uint)(Count / Zoom), (uint)(j / Zoom));
                                     }
@@ -385,9 +375,9 @@ namespace Calvitia
                             }
                             else
                             {
-                                for (Count = Start.X; Count <= Math.Min(Convert.ToInt32((SP.X + 4)), Convert.ToInt32((ColField.Length - 1) * Zoom)); Count += Zoom)
+                                for (Count = Start.X; Count <= Math.Min(SP.X + 4, (ColField.Length - 1) * Zoom); Count += Zoom)
                                 {
-                                    for (y = Math.Min(Convert.ToInt32((SP.Y - 4)), 0); y <= Start.Y; y += Zoom)
+                                    for (y = Math.Min(SP.Y - 4, 0); y <= Start.Y; y += Zoom)
                                     {
                                         Repaint((uint)(Count / Zoom), (uint)(y / Zoom));
                                     }
@@ -399,9 +389,9 @@ namespace Calvitia
                         {
                             if (Start.Y < SP.Y)
                             {
-                                for (x = Math.Min(Convert.ToInt32((SP.X - 4)), 0); x <= Start.X; x += Zoom)
+                                for (x = Math.Min(SP.X - 4, 0); x <= Start.X; x += Zoom)
                                 {
-                                    for (j = Start.Y; j <= Math.Min(Convert.ToInt32((SP.Y + 4)), Convert.ToInt32((ColField[0].Length - 1) * Zoom)); j += Zoom)
+                                    for (j = Start.Y; j <= Math.Min(SP.Y + 4, (ColField[0].Length - 1) * Zoom); j += Zoom)
                                     {
                                         Repaint((uint)(x / Zoom), (uint)(j / Zoom));
                                     }
@@ -410,9 +400,9 @@ namespace Calvitia
                             }
                             else
                             {
-                                for (x1 = Math.Min(Convert.ToInt32((SP.X - 4)), 0); x1 <= Start.X; x1 += Zoom)
+                                for (x1 = Math.Min(SP.X - 4, 0); x1 <= Start.X; x1 += Zoom)
                                 {
-                                    for (y2 = Math.Min(Convert.ToInt32((SP.Y - 4)), 0); y2 <= Start.Y; y2 += Zoom)
+                                    for (y2 = Math.Min(SP.Y - 4, 0); y2 <= Start.Y; y2 += Zoom)
                                     {
                                         Repaint((uint)(x1 / Zoom), (uint)(y2 / Zoom));
                                     }
@@ -436,20 +426,12 @@ namespace Calvitia
 
         public void Repaint(uint i, uint j)
         {
-            Size V1;
-            Point V2;
-            ValueType V3;
-
-            V1 = this.Size;
-            V2 = this.Location;
-            V3 = new Rectangle(V2, V1);
-
             // Drawing outside OnPaint uses a new Graphics from CreateGraphics, set in EV for the
             // call because zeichnePX draws through EV, then disposed; the caller's EV comes back.
             PaintEventArgs Alt = EV;
             using (Graphics G = this.CreateGraphics())
             {
-                EV = new PaintEventArgs(G, (Rectangle)(V3));
+                EV = new PaintEventArgs(G, new Rectangle(this.Location, this.Size));
                 zeichnePX(i, j);
             }
             EV = Alt;
