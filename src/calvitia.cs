@@ -540,7 +540,7 @@ namespace Calvitia
 
             xdif = (xend - xstart);
             ydif = (yend - ystart);
-            int stepx, stepy, F, dx, dy, F2, i;
+            int stepx, stepy, F, parallelx, parallely, shortdif, i;
 
             if (xdif > 0)
                 stepx = +1;
@@ -564,17 +564,17 @@ namespace Calvitia
             // whether the shorter axis also moves.
             if (xdif > ydif)
             {
-                F2 = stepx;
-                dx = 0;
-                dy = ydif;
+                parallelx = stepx;
+                parallely = 0;
+                shortdif = ydif;
                 yend = xdif;
             }
 
             else
             {
-                F2 = 0;
-                dx = stepy;
-                dy = xdif;
+                parallelx = 0;
+                parallely = stepy;
+                shortdif = xdif;
                 yend = ydif;
             }
 
@@ -588,7 +588,7 @@ namespace Calvitia
 
             for (i = 0; i < yend; i++)
             {
-                F = F - dy;
+                F = F - shortdif;
 
                 if (F < 0)
                 {
@@ -598,8 +598,8 @@ namespace Calvitia
                 }
                 else
                 {
-                    x += F2;
-                    y += dx;
+                    x += parallelx;
+                    y += parallely;
                 }
                 SetColor((Int16)x, (Int16)y, Button);
             }
